@@ -50,7 +50,7 @@ public static class Program
 		GameObject hiTarget = Box("hiTarget", new Vector3(0, 3, 0), Vector3.one, "Player", player);
 		Make("Main Camera", Vector3.zero, player, "MainCamera").AddComponent<Camera>().fieldOfView = 40;
 		GameObject gun = Make("GunMachine", new Vector3(0.4f, -0.4f, 0.8f), player);
-		Clip(gun, "Fire", 0.1f);
+		Clip(gun, "Fire", 0.05f);
 		Clip(gun, "Reload", 2);
 		Headbobber bobber = gun.AddComponent<Headbobber>();
 		bobber.enabled = false;
@@ -73,7 +73,7 @@ public static class Program
 		Box("HeliPad", At(center, 290, 22), new Vector3(4, 1.5f, 4), "HeliPad");
 		Box("WoodenTower", At(center, 245, 20), new Vector3(3, 12, 3), "WoodenTower");
 		Box("Ground", At(center, 20, 22), new Vector3(4, 1.5f, 4));
-		GameObject heliSoldier = Box("HeliSoldier", At(center, 200, 22), new Vector3(1, 2, 1), "HeliEnmies");
+		GameObject heliSoldier = Box("HeliSoldier", At(center, 200, 8), new Vector3(3, 2, 3), "HeliEnmies");
 		Clip(heliSoldier, "Daying_squat", 1.5f);
 
 		// Prefabs are kept under one inactive object, as assets would be.
@@ -166,14 +166,15 @@ public static class Program
 		spawner.enmPos2 = Make("enmPos2", At(center, 140, 28)).transform;
 		spawner.enmPos3 = Make("enmPos3", At(center, 235, 30)).transform;
 
-		// The tower enemy runs in from the smoke, climbs the stair and walks to its post.
-		Vector3 runPoint = At(center, 100, 26);
+		// The tower enemy runs in from the smoke down in a trench, climbs the stair and walks to its
+		// post.
+		Vector3 trench = new Vector3(0, -4, 0), runPoint = At(center, 100, 26) + trench;
 		GameObject towerObject = Enemy("TowerEnemy", "TowerEnemy", null);
-		towerObject.transform.position = At(center, 100, 34);
+		towerObject.transform.position = At(center, 100, 34) + trench;
 		TowerEnemy tower = towerObject.AddComponent<TowerEnemy>();
 		tower.runPoint = Make("runPoint", runPoint).transform;
 		tower.stairPoint = Make("stairPoint", runPoint + new Vector3(0, 6, 0)).transform;
-		tower.walkPoint = Make("walkPoint", At(center, 100, 24) + new Vector3(0, 4, 0)).transform;
+		tower.walkPoint = Make("walkPoint", At(center, 100, 24)).transform;
 		tower.model = towerObject.transform;
 		tower.muzzelFlash = enemyFlash;
 		tower.muzzelFlashPosition = Make("MuzzlePosition", new Vector3(0, 0.5f, 0.8f), towerObject);

@@ -180,6 +180,7 @@ public class GameManager : MonoBehaviour
 		currentHealth = 102;
 		
 		MAX_HEALTH = 1000;
+		bestScore = PlayerPrefs.GetInt("bestScore");
 		
 		// Health bar size and position scale with screen height only, so they stay proportional
 		// across resolutions.
@@ -308,8 +309,8 @@ public class GameManager : MonoBehaviour
         }
 		GUI.DrawTexture(new Rect(0,0,SW,SH), texBG);
 				
-		// The best score is saved the first time this runs after death. Later passes find score
-		// equal to bestScore and skip the write.
+		// The best score read in Start is overwritten only by a higher score, the first time this
+		// runs after death. Later passes find score equal to bestScore and skip the write.
 		if(score > bestScore){
 			bestScore = score;
 			PlayerPrefs.SetInt("bestScore",bestScore);
@@ -473,7 +474,7 @@ public class GameManager : MonoBehaviour
 			
 			
 			if(GUI.Button(new Rect(SW-SH*0.146f, SH*0.401f, SH*0.128f, SH*0.128f), texSnipper, guiSkin.customStyles[0])){
-				
+				isSnipper = !isSnipper;
 			}
 			
 			
