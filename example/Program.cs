@@ -72,7 +72,7 @@ public static class Program
 		Box("Sandbags", At(center, 160, 20), new Vector3(3, 1.5f, 3), "Sandbags");
 		Box("HeliPad", At(center, 290, 22), new Vector3(4, 1.5f, 4), "HeliPad");
 		Box("WoodenTower", At(center, 245, 20), new Vector3(3, 12, 3), "WoodenTower");
-		Box("Ground", At(center, 20, 22), new Vector3(4, 1.5f, 4));
+		Box("Ground", At(center, 320, 22), new Vector3(4, 1.5f, 4));
 		GameObject heliSoldier = Box("HeliSoldier", At(center, 200, 8), new Vector3(3, 2, 3), "HeliEnmies");
 		Clip(heliSoldier, "Daying_squat", 1.5f);
 

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,5 +26,15 @@ public class Game
 		return output.Result;
 	}
 
-	public const string ToMission = "wait 310; touch 0 1000 200; release 0; wait 2";
+	// Runs the commands in the mission, counting frames from its start.
+	public string Mission(string commands, bool editor = false)
+	{
+		return Run("wait 310; touch 0 1000 200; release 0; wait 2; " + commands, editor);
+	}
+
+	// The output cut at each "show", which starts with its "level N time T" line.
+	public static string[] Shows(string output) { return Regex.Split(output, "(?m)^(?=level \\d+ time)"); }
+
+	// Holds a finger on the fire button for that many frames.
+	public static string Fire(int frames) { return "touch 0 1180 580; wait " + frames + "; release 0; "; }
 }
