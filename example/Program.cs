@@ -47,7 +47,7 @@ public static class Program
 		player.AddComponent<Camera>().fieldOfView = 40;
 		player.AddComponent<AudioSource>();
 		Box("Hit", Vector3.zero, new Vector3(4, 4, 4), "Hit", player);
-		GameObject hiTarget = Box("hiTarget", new Vector3(0, 3, 0), Vector3.one, "Player", player);
+		GameObject hiTarget = Box("hiTarget", new Vector3(0, 4, 0), Vector3.one, "Player", player);
 		Make("Main Camera", Vector3.zero, player, "MainCamera").AddComponent<Camera>().fieldOfView = 40;
 		GameObject gun = Make("GunMachine", new Vector3(0.4f, -0.4f, 0.8f), player);
 		Clip(gun, "Fire", 0.05f);

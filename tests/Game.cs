@@ -35,6 +35,17 @@ public class Game
 	// The output cut at each "show", which starts with its "level N time T" line.
 	public static string[] Shows(string output) { return Regex.Split(output, "(?m)^(?=level \\d+ time)"); }
 
+	// Where the show puts that object: x, y and z.
+	public static float[] At(string show, string name)
+	{
+		Match m = Regex.Match(show, "object " + Regex.Escape(name) + "( tag \\S+)? at \\(([-\\d.]+), ([-\\d.]+), ([-\\d.]+)\\)");
+		Assert.True(m.Success, name + " is not shown");
+		return new[] { float.Parse(m.Groups[2].Value), float.Parse(m.Groups[3].Value), float.Parse(m.Groups[4].Value) };
+	}
+
+	// The width of the health bar's fill.
+	public static float Health(string show) { return float.Parse(Regex.Match(show, "texture clockFG \\(50.4, 140, ([\\d.]+)").Groups[1].Value); }
+
 	// Holds a finger on the fire button for that many frames.
 	public static string Fire(int frames) { return "touch 0 1180 580; wait " + frames + "; release 0; "; }
 }
