@@ -51,14 +51,17 @@ public class EnemyTests
 	[Fact]
 	public void LauncherFiresRocketsThatHideOnThePlayerOrAWoodenTower()
 	{
-		string[] shows = Game.Shows(new Game().Mission("wait 20; show; wait 29; show; wait 2; show; wait 206; show; wait 2; show; wait 250; show; wait 2; show"));
+		string[] shows = Game.Shows(new Game().Mission("wait 20; show; wait 29; show; wait 2; show; wait 206; show; wait 2; show; wait 77; show; wait 2; show; "
+			+ "wait 171; show; wait 2; show"));
 		Assert.Contains("object Rocket(Clone) tag Rocket", shows[1]);
 		Assert.Contains("object Rocket(Clone) tag Rocket at (101.01, -4.5, -52.59)", shows[2]);
 		Assert.DoesNotContain("Rocket(Clone)", shows[3]);
 		Assert.DoesNotContain("Rocket(Clone)", shows[4]);
 		Assert.Contains("object Rocket(Clone)", shows[5]);
-		Assert.Contains("object Rocket(Clone) tag Rocket at (82.99, -6.36", shows[6]);
+		Assert.Contains("object Rocket(Clone) tag Rocket at (136.94, 0.19", shows[6]);
 		Assert.DoesNotContain("Rocket(Clone)", shows[7]);
+		Assert.Contains("object Rocket(Clone) tag Rocket at (82.99, -6.36", shows[8]);
+		Assert.DoesNotContain("Rocket(Clone)", shows[9]);
 		Assert.InRange(Wound(100, "Launcher_enemy(Clone) Anim"), 3.87f, 3.9f);
 	}
 
