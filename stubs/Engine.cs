@@ -63,9 +63,10 @@ namespace UnityEngine
 				case "key": Input.keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
 				case "scroll": Input.scroll = number(1); break;
 				case "send":
-					GameObject target = GameObject.Find(string.Join(" ", words.Skip(1).Take(words.Length - 2)));
+					string name = string.Join(" ", words.Skip(1).Take(words.Length - 2));
+					GameObject target = GameObject.Find(name);
 					if (target == null)
-						Debug.Log("send: no active object " + string.Join(" ", words.Skip(1).Take(words.Length - 2)));
+						Debug.Log("send: no active object " + name);
 					else
 						target.SendMessage(words.Last());
 					break;
