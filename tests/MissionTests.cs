@@ -125,7 +125,7 @@ public class MissionTests
 	[Fact]
 	public void DeathShowsGameOverAndSavesBestScoreWithoutLoweringIt()
 	{
-		const string killAndDie = "wait 320; touch 0 1180 580; wait 10; release 0; wait 6700; show; ";
+		string killAndDie = "wait 320; " + Game.Fire(10) + "wait 6700; show; ";
 		var game = new Game();
 		string[] shows = Game.Shows(game.Mission(killAndDie + "touch 0 800 450; release 0; wait 1"));
 		Assert.Contains("texture Game_Over", shows[1]);
