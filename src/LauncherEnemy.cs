@@ -59,9 +59,8 @@ public class LauncherEnemy : MonoBehaviour {
 	}
 	void HideRocket()
 	{
-		// Destroys the first object named "Rocket(Clone)" after 0.7 s; with several launchers it
-		// may not be the rocket this one fired.
-		Destroy(GameObject.Find("Rocket(Clone)"),0.7f);
+		// Destroys the rocket this launcher fired last, 0.7 s from now.
+		Destroy(prefebRL,0.7f);
 	}
 	void Attack()
 	{
@@ -103,9 +102,8 @@ public class LauncherEnemy : MonoBehaviour {
 	void Anim()
 	{
 		
-		// Searches the first "Launcher_enemy(Clone)" in the scene, not necessarily this instance,
-		// for a child named "Rocket".
-		Component[] transforms = GameObject.Find("Launcher_enemy(Clone)").GetComponentsInChildren(typeof(Transform));
+		// Searches this launcher for its child named "Rocket".
+		Component[] transforms = gameObject.GetComponentsInChildren(typeof(Transform));
 		foreach(Transform ts in transforms)
 		{
 			if(ts.gameObject.name == "Rocket")

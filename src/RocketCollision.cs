@@ -10,14 +10,12 @@ public class RocketCollision : MonoBehaviour {
 	{
 		 if(collision.gameObject.tag == "Player")
 		{
-			// Hides the first "Rocket(Clone)" found by name, which may differ from this colliding
-			// object.
-			GameObject.Find("Rocket(Clone)").SetActive(false);
+			gameObject.SetActive(false);
 		  
 		}
 		if(collision.gameObject.tag == "WoodenTower")
 		{
-			GameObject.Find("Rocket(Clone)").SetActive(false);	
+			gameObject.SetActive(false);	
 		}
 
 	}

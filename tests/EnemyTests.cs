@@ -62,6 +62,10 @@ public class EnemyTests
 		Assert.DoesNotContain("Rocket(Clone)", shows[7]);
 		Assert.Contains("object Rocket(Clone) tag Rocket at (82.99, -6.36", shows[8]);
 		Assert.DoesNotContain("Rocket(Clone)", shows[9]);
+		// A rocket hitting the tower while an older one is still in flight hides itself, not the older one.
+		shows = Game.Shows(new Game().Mission("wait 440; send Launcher_enemy(Clone) Anim; wait 70; show"));
+		Assert.Contains("object Rocket(Clone) tag Rocket at (122.92, -0.26, -21.65)", shows[1]);
+		Assert.DoesNotContain("(83.61, -6.21, -49.86)", shows[1]);
 		Assert.InRange(Wound(100, "Launcher_enemy(Clone) Anim"), 3.87f, 3.9f);
 	}
 
