@@ -114,7 +114,7 @@ public class Menu : MonoBehaviour
 				    Share.leadBoltWall();
 #endif				
 			}
-			else
+			else if(!Input.GetMouseButton(0))
 				istexTryMe = true;
 			
 			

@@ -64,6 +64,8 @@ public class MenuTests
 	{
 		const string corner = "wait 310; touch 0 50 50; wait 1; release 0; wait 1";
 		Assert.Contains("ad wall", new Game().Run(corner));
+		// Held down, the corner opens the wall once; it opens again only after a release.
+		Assert.Equal(2, new Game().Run(corner.Replace("wait 1; release", "wait 10; release") + "; touch 0 50 50; wait 1; release 0; wait 1").Split("ad wall").Length - 1);
 		Assert.DoesNotContain("ad wall", new Game().Run(corner, editor: true));
 	}
 
