@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour
         [NonSerialized]
 	public static bool isPause = false;
         [NonSerialized]
-        public static int MAX_HEALTH = 1000;
+        public static float MAX_HEALTH = 1000;
 	private bool isReloadSec;
 	private bool istexFire = true;
 	private bool isAdsPause = true;

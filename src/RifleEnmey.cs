@@ -50,6 +50,8 @@ public class RifleEnmey : MonoBehaviour {
 				{
 						
 						model.animation[attackAnim.name].layer = -1;
+						CancelInvoke("Anim");
+						isAttackAnimationStart=false;
 				}
 		
 		}
@@ -94,9 +96,7 @@ public class RifleEnmey : MonoBehaviour {
 		if(Physics.Raycast(transform.position, direction,out hit))
 		{
 			if(hit.collider.tag =="Hit"){
-              // For a whole number h, h - 0.2 truncates back to h - 1, so each hit removes 1
-              // health (100 becomes 99).
-              GameManager.MAX_HEALTH = (int) (GameManager.MAX_HEALTH-0.2f);
+              GameManager.MAX_HEALTH = GameManager.MAX_HEALTH-0.2f;
 			  
 			  Vector3 incomeVector = hit.point - transform.position;
 			  Vector3 reflectVector = Vector3.Reflect(incomeVector,hit.normal);

@@ -134,8 +134,7 @@ public class Rifle_GroundEnemy : MonoBehaviour {
 		if(Physics.Raycast(transform.position, direction,out hit))
 		{
 			if(hit.collider.tag =="Hit"){
-              // Truncation makes each hit cost 1 whole health point: 50 - 0.1 = 49.9 becomes 49.
-              GameManager.MAX_HEALTH = (int) (GameManager.MAX_HEALTH-0.1f);
+              GameManager.MAX_HEALTH = GameManager.MAX_HEALTH-0.1f;
 			  
 			  Vector3 incomeVector = hit.point - transform.position;
 			  Vector3 reflectVector = Vector3.Reflect(incomeVector,hit.normal);

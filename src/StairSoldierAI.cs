@@ -144,7 +144,7 @@ public class StairSoldierAI : MonoBehaviour
 		if (Physics.Raycast(transform.position, direction, out hit) && hit.collider.tag == "Player")
 		{
 			/*// assign full damage to player*/
-			GameManager.MAX_HEALTH = (int)(GameManager.MAX_HEALTH - 0.08f);
+			GameManager.MAX_HEALTH = GameManager.MAX_HEALTH - 0.08f;
 			/*// find the vector for incoming trajectory*/
 			Vector3 trajectory = hit.point - transform.position;
 			/*// find the reflect vector of the incoming trajectory*/

@@ -31,11 +31,13 @@ public class EnemyTests
 	[Fact]
 	public void RifleEnemyIdlesOutOfRangeAndShootsInRange()
 	{
-		string[] shows = Game.Shows(new Game().Mission("show; wait 61; show"));
+		string[] shows = Game.Shows(new Game().Mission("show; wait 61; show; wait 569; show"));
 		Assert.Contains(Rifle2 + " clips Fire_standing\n", shows[1]);
 		Assert.Contains("object EnemyMuzzleFlash(Clone)", shows[1]);
 		Assert.Contains("tag Enemy2 at (133.38, -4.12, -30.32) clips Idle\n", shows[2]);
-		Assert.InRange(Wound(100, "Rifle_enemy(Clone) Anim"), 0.18f, 0.21f);
+		// The player came into its range and left it again: it stops shooting.
+		Assert.Contains("tag Enemy2 at (133.38, -4.12, -30.32) clips Idle\n", shows[3]);
+		Assert.InRange(Wound(100, "Rifle_enemy(Clone) Anim"), 0.03f, 0.05f);
 	}
 
 	[Fact]
@@ -46,6 +48,7 @@ public class EnemyTests
 		Assert.Contains("tag Enemy3 at (74.22, -4.12, -48.05) clips Run\n", shows[2]);
 		Assert.Contains("tag Enemy3 at (90.17, -4.12, -47.63) clips", shows[3]);
 		Assert.Contains("tag Enemy3 at (90.17, -4.12, -47.63) clips Fire_standing", shows[4]);
+		Assert.InRange(Wound(100, "Ground_enemy(Clone) Anim"), 0.01f, 0.03f);
 	}
 
 	[Fact]
@@ -77,6 +80,7 @@ public class EnemyTests
 		Assert.Contains("object TowerEnemy tag TowerEnemy at (126.5, -7.88, -44.51) clips Climbing_ladder_up", shows[2]);
 		Assert.Contains("object TowerEnemy tag TowerEnemy at (126.42, -4.96, -44.51) clips Run", shows[3]);
 		Assert.Contains("object TowerEnemy tag TowerEnemy at (124.85, -4.96, -44.35) clips Fire_standing", shows[4]);
+		Assert.InRange(Wound(100, "TowerEnemy Anim"), 0.01f, 0.03f);
 	}
 
 	[Fact]
@@ -86,7 +90,7 @@ public class EnemyTests
 		Assert.Contains("clips Climb", shows[1].Substring(shows[1].IndexOf("object StairSoldier")).Split('\n')[0]);
 		Assert.Contains("object StairSoldier at (100, -7.63, -40) clips Idle", shows[2]);
 		Assert.Contains("object Flame(Clone)", shows[3]);
-		Assert.InRange(Wound(400, "StairSoldier Attack"), 0.18f, 0.21f);
+		Assert.InRange(Wound(400, "StairSoldier Attack"), 0.005f, 0.025f);
 	}
 
 	[Fact]

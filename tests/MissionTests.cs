@@ -14,11 +14,11 @@ public class MissionTests
 		string[] shows = Game.Shows(game.Mission("show; wait 130; show; wait 190; " + Game.Fire(10) + "wait 1; show; wait 125; show"));
 		Assert.Contains("label \"Score : 0\"", shows[1]);
 		Assert.Contains("label \"Best : 5\"", shows[1]);
-		Assert.Contains("texture clockFG (50.4, 140, 194.11, -18)", shows[1]);
+		Assert.Contains("texture clockFG (50.4, 140, 194.27, -18)", shows[1]);
 		Assert.Contains("texture texTargetPointer", shows[1]);
 		Assert.Contains("audio enemyGunfire (muted)", shows[1]);
 		Assert.Contains("audio enemyGunfire\n", shows[2]);
-		Assert.Matches("texture clockFG \\(50.4, 140, 1[0-8]\\d.\\d+, -18\\)", shows[2]);
+		Assert.Contains("texture clockFG (50.4, 140, 190.15, -18)", shows[2]);
 		Assert.Contains("label \"Congratulations..New High Score!!  20\"", shows[3]);
 		Assert.Contains("label \"Best : 5\"", shows[3]);
 		Assert.DoesNotContain("Congratulations", shows[4]);
@@ -125,7 +125,7 @@ public class MissionTests
 	[Fact]
 	public void DeathShowsGameOverAndSavesBestScoreWithoutLoweringIt()
 	{
-		string killAndDie = "wait 320; " + Game.Fire(10) + "wait 6700; show; ";
+		string killAndDie = "wait 320; " + Game.Fire(10) + "wait 21700; show; ";
 		var game = new Game();
 		string[] shows = Game.Shows(game.Mission(killAndDie + "touch 0 800 450; release 0; wait 1"));
 		Assert.Contains("texture Game_Over", shows[1]);
