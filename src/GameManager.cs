@@ -414,6 +414,7 @@ public class GameManager : MonoBehaviour
 		if(GUI.Button(new Rect(SW*0.405f, SH*0.3f, SW*0.5f, SH*0.25f), texResume, guiSkin.customStyles[0])){
 			isPause = false;
 			pause.SetActive(false);
+			heliAudio.SetActive(true);
 			isAdsPause = true;		
 			PlayButtonSound();	
 			
@@ -599,7 +600,7 @@ public class GameManager : MonoBehaviour
 				HitHeliEnemy();
 				
 				bloodEffect = (GameObject)Instantiate(bloodSplash, hit.point, transform.rotation);
-				
+				Destroy(bloodEffect, 1);
 			}
 			else if(tag=="Container"){
 				GameObject metalEffect = (GameObject)Instantiate(metal, hit.point, transform.rotation);
