@@ -43,10 +43,12 @@ public class LauncherEnemy : MonoBehaviour {
 		else
 		{
 				// Attacks only when farther than attackDist; within that range the attack
-				// animation layer is only lowered.
+				// animation layer is lowered and the firing loop stops.
 				if(Vector3.Distance(model.position,player.position)<= attackDist)
 				{
 						model.animation[attackAnim.name].layer = -1;
+						CancelInvoke("Anim");
+						isAttackAnimationStart=false;
 				}
 				else
 				{	
