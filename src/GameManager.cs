@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour
         [NonSerialized]
 	public static bool isPause = false;
         [NonSerialized]
-        public static float MAX_HEALTH = 1000;
+        public static float playerHealth = 1000;
 	private bool isReloadSec;
 	private bool istexFire = true;
 	private bool isAdsPause = true;
@@ -179,7 +179,7 @@ public class GameManager : MonoBehaviour
 		clockFGMaxWidth = clockFG.width;
 		currentHealth = 102;
 		
-		MAX_HEALTH = 1000;
+		playerHealth = INITIAL_HEALTH;
 		bestScore = PlayerPrefs.GetInt("bestScore");
 		
 		// Health bar size and position scale with screen height only, so they stay proportional
@@ -448,14 +448,15 @@ public class GameManager : MonoBehaviour
 		
 		float fillHealth = 0;
 		
-		// At the default MAX_HEALTH the bar width scales currentHealth by 1/100. With SH 720,
-		// btnHealthWidth is 239, so the start value of 102 gives 1.02 * 194.3, about 198 pixels.
-		if(MAX_HEALTH ==INITIAL_HEALTH)
+		// While playerHealth is still INITIAL_HEALTH the bar width scales currentHealth by 1/100.
+		// With SH 720, btnHealthWidth is 239, so the start value of 102 gives 1.02 * 194.3, about
+		// 198 pixels.
+		if(playerHealth ==INITIAL_HEALTH)
                         fillHealth = (currentHealth/100)*(btnHealthWidth/1.23f);
                else {
-                       // Any other MAX_HEALTH overwrites currentHealth with it, and the bar then
+                       // Once playerHealth drops, it overwrites currentHealth, and the bar then
                        // scales by 1/1000.
-                       currentHealth = MAX_HEALTH;
+                       currentHealth = playerHealth;
                        fillHealth = (currentHealth / 1000) * (btnHealthWidth / 1.23f);
                }
 		

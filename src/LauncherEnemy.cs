@@ -34,7 +34,7 @@ public class LauncherEnemy : MonoBehaviour {
 	{
 		// Pausing or the player's death stops the firing loop, and clearing the flag lets Attack
 		// restart it afterwards.
-		if(GameManager.isPause|| GameManager.MAX_HEALTH<=0)
+		if(GameManager.isPause|| GameManager.playerHealth<=0)
 		{
 				model.animation.Stop();
 				CancelInvoke("Anim");
@@ -150,7 +150,7 @@ public class LauncherEnemy : MonoBehaviour {
 						if(Physics.Raycast(transform.position, direction,out hit))
 						{
 							if(hit.collider.tag =="Hit"){
-                                GameManager.MAX_HEALTH -=20;
+                                GameManager.playerHealth -=20;
 								Vector3 incomeVector = hit.point - transform.position;
 								Vector3 reflectVector = Vector3.Reflect(incomeVector,hit.normal);
 								

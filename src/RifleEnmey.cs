@@ -26,7 +26,7 @@ public class RifleEnmey : MonoBehaviour {
 	
 	void Update () 
 	{ 
-		if(GameManager.isPause || GameManager.MAX_HEALTH<=0)
+		if(GameManager.isPause || GameManager.playerHealth<=0)
 		{
 				model.animation.Stop();
 				CancelInvoke("Anim");
@@ -96,7 +96,7 @@ public class RifleEnmey : MonoBehaviour {
 		if(Physics.Raycast(transform.position, direction,out hit))
 		{
 			if(hit.collider.tag =="Hit"){
-              GameManager.MAX_HEALTH = GameManager.MAX_HEALTH-0.2f;
+              GameManager.playerHealth = GameManager.playerHealth-0.2f;
 			  
 			  Vector3 incomeVector = hit.point - transform.position;
 			  Vector3 reflectVector = Vector3.Reflect(incomeVector,hit.normal);

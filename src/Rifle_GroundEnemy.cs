@@ -32,7 +32,7 @@ public class Rifle_GroundEnemy : MonoBehaviour {
 	
 	void Update () 
 	{ 
-		if(GameManager.isPause  || GameManager.MAX_HEALTH <=0)
+		if(GameManager.isPause  || GameManager.playerHealth <=0)
 		{
 				model.animation.Stop();
 				CancelInvoke("Anim");
@@ -134,7 +134,7 @@ public class Rifle_GroundEnemy : MonoBehaviour {
 		if(Physics.Raycast(transform.position, direction,out hit))
 		{
 			if(hit.collider.tag =="Hit"){
-              GameManager.MAX_HEALTH = GameManager.MAX_HEALTH-0.1f;
+              GameManager.playerHealth = GameManager.playerHealth-0.1f;
 			  
 			  Vector3 incomeVector = hit.point - transform.position;
 			  Vector3 reflectVector = Vector3.Reflect(incomeVector,hit.normal);

@@ -64,7 +64,7 @@ public class StairSoldierAI : MonoBehaviour
 			return;
 		}
 		// With no health left the soldier idles in place, and nothing below runs.
-		if (GameManager.MAX_HEALTH<=0)
+		if (GameManager.playerHealth<=0)
 		{
 			model.animation.Play(idleAnim.name);
 			return;
@@ -144,7 +144,7 @@ public class StairSoldierAI : MonoBehaviour
 		if (Physics.Raycast(transform.position, direction, out hit) && hit.collider.tag == "Player")
 		{
 			/*// assign full damage to player*/
-			GameManager.MAX_HEALTH = GameManager.MAX_HEALTH - 0.08f;
+			GameManager.playerHealth = GameManager.playerHealth - 0.08f;
 			/*// find the vector for incoming trajectory*/
 			Vector3 trajectory = hit.point - transform.position;
 			/*// find the reflect vector of the incoming trajectory*/

@@ -76,7 +76,7 @@ public class TowerEnemy : MonoBehaviour
 			rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 
 		}
-		else if(GameManager.MAX_HEALTH<=0)
+		else if(GameManager.playerHealth<=0)
 		{
 			model.animation.Stop();
 			CancelInvoke("Anim");
@@ -212,7 +212,7 @@ public class TowerEnemy : MonoBehaviour
 		// enemy toward the object named "Player".
 		if (Physics.Raycast(transform.position, direction, out hit) && hit.collider.tag == "Hit")
 		{
-			GameManager.MAX_HEALTH = GameManager.MAX_HEALTH - 0.1f;
+			GameManager.playerHealth = GameManager.playerHealth - 0.1f;
 			/*// make a refelction of the bullet in the incoming ray*/
 			Vector3 trajectory = hit.point - transform.position;
 			Vector3 bulletReflected = Vector3.Reflect(trajectory, hit.normal);
