@@ -26,7 +26,7 @@ public class EnemyInstantiate : MonoBehaviour {
 	private GameObject enemyIns5;
 	private GameObject enemyIns6;
 	private GameObject enemyIns7;
-	private bool startposition;
+	private bool isCheckInvoked;
 	private bool enemyinstantiate;
 	private bool isSoliderInstantiate;
     
@@ -40,12 +40,12 @@ public class EnemyInstantiate : MonoBehaviour {
 	}
 	void Update () 
 	{
-		if(!startposition)
+		if(!isCheckInvoked)
 		{
 			// A zero-delay Invoke still runs no earlier than later in this frame, so the respawn
 			// checks below start on a following Update.
 			Invoke("CheckInstantiateEnemy",0);
-			startposition=true;
+			isCheckInvoked=true;
 			
 		}
 		if(enemyinstantiate)

@@ -6,7 +6,7 @@ public class LauncherEnemy : MonoBehaviour {
 	public AnimationClip dieAnim;
 	private GameObject rocket;
 	private GameObject rocketObject;
-	private GameObject prefebRL;
+	private GameObject firedRocket;
 	public GameObject rocketPostion;
     public AudioClip zombieFootStep;
     public AudioClip zombieAttack1;
@@ -62,7 +62,7 @@ public class LauncherEnemy : MonoBehaviour {
 	void HideRocket()
 	{
 		// Destroys the rocket this launcher fired last, 0.7 s from now.
-		Destroy(prefebRL,0.7f);
+		Destroy(firedRocket,0.7f);
 	}
 	void Attack()
 	{
@@ -130,15 +130,15 @@ public class LauncherEnemy : MonoBehaviour {
 						rocketObject.transform.localScale = new Vector3(0.5f,0.4f,0.3f);
 						// The fired rocket is a copy of the child, so it inherits the Rigidbody,
 						// collider and "Rocket" tag added above.
-						prefebRL = (GameObject)Instantiate(rocketObject,rocketPostion.transform.position,rocketPostion.transform.rotation);
+						firedRocket = (GameObject)Instantiate(rocketObject,rocketPostion.transform.position,rocketPostion.transform.rotation);
 						
-						if(prefebRL.rigidbody)
+						if(firedRocket.rigidbody)
 						{
 							int rocketAngle = Random.Range(140,160);
 							// Local force turned to world space: mostly forward (1200) with a
 							// random 140 to 159 upward lift, since Random.Range with ints excludes
 							// 160.
-							prefebRL.rigidbody.AddForce(this.transform.TransformDirection(new Vector3(5,rocketAngle,1200)));
+							firedRocket.rigidbody.AddForce(this.transform.TransformDirection(new Vector3(5,rocketAngle,1200)));
 							model.animation[attackAnim.name].layer = 2;
 							model.animation.Play(attackAnim.name);
 						
@@ -161,12 +161,12 @@ public class LauncherEnemy : MonoBehaviour {
 						
 						isRocketFire = true;
 						// Moves the template child far away in local space after each shot.
-						ts.gameObject.transform.localPosition = new Vector3(-192.7407f,20.44312f,117.4433f);
+						ts.localPosition = new Vector3(-192.7407f,20.44312f,117.4433f);
 						Invoke("HideRocket",0.6f);
 						}
 						else
 						{
-							Destroy(prefebRL.gameObject);	
+							Destroy(firedRocket);	
 							
 						}
 						
