@@ -684,7 +684,7 @@ public class GameManager : MonoBehaviour
 		Destroy(bloodEffect, 1); 
 		
 		Destroy(hit.collider.gameObject);
-		Destroy(deadEffect.gameObject, 4);
+		Destroy(deadEffect, 4);
 		
 	}
 	
@@ -710,7 +710,7 @@ public class GameManager : MonoBehaviour
 		bloodEffect = (GameObject)Instantiate(bloodSplash, hit.point, transform.rotation);
 		Destroy(bloodEffect,1);
 		Destroy(hit.collider.gameObject, 0.1f);
-		Destroy(deadEffect.gameObject, 4);
+		Destroy(deadEffect, 4);
 	}
 	
 	public void hitEnemy3()

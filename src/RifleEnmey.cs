@@ -92,7 +92,6 @@ public class RifleEnmey : MonoBehaviour {
 		model.animation.Play(attackAnim.name);
 		Vector3 direction=GameObject.Find("Player").transform.position- transform.position;
 		RaycastHit hit;
-        hit=new RaycastHit();
 		if(Physics.Raycast(transform.position, direction,out hit))
 		{
 			if(hit.collider.tag =="Hit"){

@@ -58,7 +58,7 @@ public class Rifle_GroundEnemy : MonoBehaviour {
 					model.eulerAngles = new Vector3(0,model.eulerAngles.y,0);
 					Vector3 forward = model.TransformDirection(0,0,localSpeed);
 				    // Moves by localSpeed units per second along the model's facing.
-				    this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x,this.rigidbody.position.y,this.rigidbody.position.z)+forward*Time.deltaTime);
+				    this.rigidbody.MovePosition(this.rigidbody.position+forward*Time.deltaTime);
                     model.animation.Play(moveAnim.name);
 				}
                 // isZombieRun is never cleared, so the footstep sound plays once per instance.
@@ -130,7 +130,6 @@ public class Rifle_GroundEnemy : MonoBehaviour {
 		
 		Vector3 direction=GameObject.Find("Player").transform.position- transform.position;
 		RaycastHit hit;
-        hit=new RaycastHit();
 		if(Physics.Raycast(transform.position, direction,out hit))
 		{
 			if(hit.collider.tag =="Hit"){

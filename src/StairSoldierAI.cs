@@ -69,10 +69,10 @@ public class StairSoldierAI : MonoBehaviour
 			model.animation.Play(idleAnim.name);
 			return;
 		}
-		/*/// check if we have reached the end of the sotried tower then enable walk ai*/
+		// check if we have reached the end of the storied tower then enable walk ai
 		if (Vector3.Distance(model.position, player.position) > attackDist && climbUp)
 		{
-			/*// check if the 1st stair soldier is dead then stand stil*/
+			// check if the 1st stair soldier is dead then stand still
 			if (model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_squat") || model.animation.IsPlaying("Daying_on_back"))
 			{
 				// A dying soldier gets gravity and a push along world -X so the body drops off the
@@ -88,7 +88,7 @@ public class StairSoldierAI : MonoBehaviour
 				// The direction is the model's local up axis, so this step climbs. At localSpeed
 				// 0.8 it rises 0.8 units per second.
 				Vector3 direction = model.TransformDirection(0, localSpeed, 0);
-				rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + direction * Time.deltaTime);
+				rigidbody.MovePosition(rigidbody.position + direction * Time.deltaTime);
 				model.animation.Play(moveAnim.name);
 			}
 		}
@@ -100,7 +100,7 @@ public class StairSoldierAI : MonoBehaviour
 		{
 			print("ScndPos");
 			climbUp=false;
-			/*// stop walking*/
+			// stop walking
 			model.animation.Stop(moveAnim.name);
 			model.animation.Play(idleAnim.name);
 		}
@@ -112,7 +112,7 @@ public class StairSoldierAI : MonoBehaviour
 	public void Attack()
 	{
 		GameObject flameObject = null;
-		/*// check if the attack animation is playing*/
+		// check if the attack animation is playing
 		if (!model.animation.IsPlaying(attackAnim.name)
 			&& !model.animation.IsPlaying("Daying_on_belt")
 			&& !model.animation.IsPlaying("MRG_Daying_squat")
@@ -131,25 +131,25 @@ public class StairSoldierAI : MonoBehaviour
 		animation.CrossFade(idleAnim.name, 0.2f);
 		model.animation.Stop(idleAnim.name);
 		
-		/*// create a vector beween enemy and checkHit target*/
+		// create a vector between enemy and checkHit target
 		Vector3 direction = checkHitByEnemy.transform.position - transform.position;
 		
-		/*// declare a local variable for raycasthit*/
-		RaycastHit hit = new RaycastHit();
+		// declare a local variable for raycasthit
+		RaycastHit hit;
 		
-		/*// check if the we hit any object tagged Player*/
+		// check if we hit any object tagged Player
 		int randomPick = Random.Range(0, 5);
 		// Only a first hit on a collider tagged "Player" does damage. Any object between the
 		// soldier and checkHitByEnemy blocks the shot.
 		if (Physics.Raycast(transform.position, direction, out hit) && hit.collider.tag == "Player")
 		{
-			/*// assign full damage to player*/
+			// assign full damage to player
 			GameManager.playerHealth = GameManager.playerHealth - 0.08f;
-			/*// find the vector for incoming trajectory*/
+			// find the vector for incoming trajectory
 			Vector3 trajectory = hit.point - transform.position;
-			/*// find the reflect vector of the incoming trajectory*/
+			// find the reflect vector of the incoming trajectory
 			Vector3 bulletReflected = Vector3.Reflect(trajectory, hit.normal);
-			/*//Gizmo the reflection for testing and debug*/
+			// Gizmo the reflection for testing and debug
 			Debug.DrawLine(transform.position, hit.point, Color.red);
 			Debug.DrawRay(hit.point, bulletReflected, Color.green);
 		}

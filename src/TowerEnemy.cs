@@ -132,7 +132,7 @@ public class TowerEnemy : MonoBehaviour
 		model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 		// The run moves along local forward at localSpeed, which is 9 units per second by default.
 		Vector3 direction = model.TransformDirection(0, 0, localSpeed);
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + direction * Time.deltaTime);
+		rigidbody.MovePosition(rigidbody.position + direction * Time.deltaTime);
 		model.animation.Play(moveAnim.name);
 		// play the run anim
 		
@@ -148,7 +148,7 @@ public class TowerEnemy : MonoBehaviour
 		Vector3 direction = model.TransformDirection(0, 1.2f, 0);
 		// the zombie has to be careful not to fall off the stair case so we need to stop rigid bodies constraints
 		rigidbody.constraints = RigidbodyConstraints.FreezeAll;
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + direction * Time.deltaTime);
+		rigidbody.MovePosition(rigidbody.position + direction * Time.deltaTime);
 		model.animation.Stop(moveAnim.name);
 		// play the "climbing ladder up" animation to replicate climbing
 		model.animation.Play("Climbing_ladder_up");
@@ -163,7 +163,7 @@ public class TowerEnemy : MonoBehaviour
 		model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 		// The slow walk uses a fixed 5 units per second forward, not localSpeed.
 		Vector3 direction = model.TransformDirection(0, 0, 5);
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + direction * Time.deltaTime);
+		rigidbody.MovePosition(rigidbody.position + direction * Time.deltaTime);
 		// pay the walk anim
 		model.animation.Play(moveAnim.name);
 	}
@@ -205,15 +205,15 @@ public class TowerEnemy : MonoBehaviour
 		model.animation.Stop(moveAnim.name);
 		model.animation[attackAnim.name].layer = 1;
 		model.animation.Play(attackAnim.name);
-		/*// iff the raycaster of the enemy hits the player, damage the player*/
+		// if the raycaster of the enemy hits the player, damage the player
 		Vector3 direction = GameObject.Find("Player").transform.position - transform.position;
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 		// Only a first hit on a collider tagged "Hit" reduces health. The ray is cast from the
 		// enemy toward the object named "Player".
 		if (Physics.Raycast(transform.position, direction, out hit) && hit.collider.tag == "Hit")
 		{
 			GameManager.playerHealth = GameManager.playerHealth - 0.1f;
-			/*// make a refelction of the bullet in the incoming ray*/
+			// make a reflection of the bullet in the incoming ray
 			Vector3 trajectory = hit.point - transform.position;
 			Vector3 bulletReflected = Vector3.Reflect(trajectory, hit.normal);
 			Debug.DrawLine(transform.position, hit.point, Color.red);
