@@ -442,7 +442,7 @@ public class GameManager : MonoBehaviour
 
 	
 	/// <summary>
-	/// Draws the game play GU.
+	/// Draws the game play GUI.
 	/// </summary>
 	public void DrawGamePlayGUI(){
 		
